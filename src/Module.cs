@@ -245,6 +245,16 @@ internal partial class Module
 	public unsafe static extern uint strlen(sbyte* _String);
 
 	[PreserveSig]
+	[DllImport("msvcr70", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern double atof(sbyte* _String);
+
+	[PreserveSig]
+	[DllImport("msvcr70", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int atoi(sbyte* _Str);
+
+	[PreserveSig]
 	[DllImport("opengl32", ExactSpelling = true, CallingConvention = CallingConvention.Winapi)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glTexCoord2f(float s, float t);
