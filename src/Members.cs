@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 internal partial class Module
 {
 	/// <summary>
@@ -179,10 +177,7 @@ internal partial class Module
 		if (facet == null)
 		{
 			bad_cast error;
-			fixed (byte* message = "bad cast\0"u8)
-			{
-				BadCastConstruct(&error, (sbyte*)message);
-			}
+			BadCastConstruct(&error, CString("bad cast\0"u8));
 			_CxxThrowException(&error, null);
 		}
 		return (std.af*)facet;
