@@ -36,23 +36,41 @@ public unsafe class ProgramTests
 	}
 
 	/// <summary>
-	/// Creates the program's window in <paramref name="dir"/>, runs <paramref name="check"/> with its
-	/// GL context current here, then closes it.
+	/// Runs <paramref name="action"/> with <paramref name="dir"/> as the working directory, where the
+	/// program finds its Data/ files.
 	/// </summary>
-	static void InWindow(string dir, Action check)
+	static void InDirectory(string dir, Action action)
 	{
 		string before = Directory.GetCurrentDirectory();
 		Directory.SetCurrentDirectory(dir);
 		try
 		{
-			Assert.True(Module.CreateGLWindow(null, 1));
-			check();
+			action();
 		}
 		finally
 		{
-			Module.SendMessageA(Module.hWnd, 16u, 0u, 0);
 			Directory.SetCurrentDirectory(before);
 		}
+	}
+
+	/// <summary>
+	/// Creates the program's window in <paramref name="dir"/>, runs <paramref name="check"/> with its
+	/// GL context current here, then closes it.
+	/// </summary>
+	static void InWindow(string dir, Action check)
+	{
+		InDirectory(dir, () =>
+		{
+			Assert.True(Module.CreateGLWindow(null, 1));
+			try
+			{
+				check();
+			}
+			finally
+			{
+				Module.SendMessageA(Module.hWnd, 16u, 0u, 0);
+			}
+		});
 	}
 
 	static string TempDataDir()
@@ -181,16 +199,7 @@ public unsafe class ProgramTests
 			"vn 0 0 1\r\n" +
 			"f 1/1/1 2/2/1 3/2/1\n" +
 			"f 1/1/1 2/2/1 3/2/1 4/1/1");
-		string before = Directory.GetCurrentDirectory();
-		Directory.SetCurrentDirectory(dir);
-		try
-		{
-			Assert.True(Module.LoadModel());
-		}
-		finally
-		{
-			Directory.SetCurrentDirectory(before);
-		}
+		InDirectory(dir, () => Assert.True(Module.LoadModel()));
 		Assert.Equal((4, 2, 1, 2), (Module.VertexCount, Module.TextureCount, Module.NormalCount, Module.FaceCount));
 		Assert.Equal(-2.5f, Module.GetVertex(Module.VertexXYZ + 3, 2));
 		Assert.Equal(1f, Module.GetVertex(Module.VertexXYZ + 2, 1));
