@@ -23,20 +23,20 @@ internal partial class Module
 	/// </summary>
 	public static uint CodecvtId = 1u;
 
-	public unsafe static std.x* jl(std.x* self)
+	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self)
 	{
 		DebugStringTidy(self, false);
 		return self;
 	}
 
-	public unsafe static std.x* jl(std.x* self, std.x* _Right)
+	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right)
 	{
 		DebugStringTidy(self, false);
 		DebugStringAssign(self, _Right, 0u, ej);
 		return self;
 	}
 
-	public unsafe static std.x* jl(std.x* self, sbyte* _Ptr)
+	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self, sbyte* _Ptr)
 	{
 		DebugStringTidy(self, false);
 		DebugStringAssign(self, _Ptr);
@@ -47,7 +47,7 @@ internal partial class Module
 	/// A pointer inside the string itself assigns from its own offset, so the source is never freed
 	/// by the growth below.
 	/// </summary>
-	public unsafe static std.x* lp(std.x* self, sbyte* _Ptr, uint _Count)
+	public unsafe static std._DebugHeapBasicString* lp(std._DebugHeapBasicString* self, sbyte* _Ptr, uint _Count)
 	{
 		if (DebugStringInside(self, _Ptr))
 		{
@@ -61,14 +61,14 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static void nn(std.x* self, uint _Newsize)
+	public unsafe static void nn(std._DebugHeapBasicString* self, uint _Newsize)
 	{
 		sbyte nul = 0;
 		*(int*)((nint)self + 20) = (int)_Newsize;
 		CharAssign((sbyte*)((nint)DebugStringPtr(self) + (int)_Newsize), &nul);
 	}
 
-	public unsafe static void nj(std.k* self, uint _Newsize)
+	public unsafe static void nj(std.basic_string* self, uint _Newsize)
 	{
 		sbyte nul = 0;
 		*(int*)((nint)self + 20) = (int)_Newsize;
@@ -79,10 +79,10 @@ internal partial class Module
 	/// Reallocates to _Newsize rounded up to a multiple of 16, less one, keeping the first _Oldlen
 	/// characters.
 	/// </summary>
-	public unsafe static void nz(std.k* self, uint _Newsize, uint _Oldlen)
+	public unsafe static void nz(std.basic_string* self, uint _Newsize, uint _Oldlen)
 	{
 		uint capacity = _Newsize | 15u;
-		sbyte* ptr = AllocatorAllocate((std.v*)self, capacity + 1, null);
+		sbyte* ptr = AllocatorAllocate((std.allocator*)self, capacity + 1, null);
 		if (0u < _Oldlen)
 		{
 			CharCopy(ptr, StringPtr(self), _Oldlen);
@@ -93,7 +93,7 @@ internal partial class Module
 		nj(self, _Oldlen);
 	}
 
-	public unsafe static void ob(std.x* self, uint _Newsize, uint _Oldlen)
+	public unsafe static void ob(std._DebugHeapBasicString* self, uint _Newsize, uint _Oldlen)
 	{
 		uint capacity = _Newsize | 15u;
 		sbyte* ptr = (sbyte*)@new(capacity + 1, null, null, 0);
@@ -127,9 +127,9 @@ internal partial class Module
 		return refs == 0 ? (std.locale.facet*)self : null;
 	}
 
-	public unsafe static void jt(std.p._Sentry_base* self)
+	public unsafe static void jt(std.basic_istream._Sentry_base* self)
 	{
-		std.z* buffer = IosRdbuf((std.y*)(*(int*)self + 8));
+		std.basic_streambuf* buffer = IosRdbuf((std.basic_ios*)(*(int*)self + 8));
 		if (buffer != null)
 		{
 			StreambufUnlock(buffer);
@@ -139,11 +139,11 @@ internal partial class Module
 	/// <summary>
 	/// The istream itself owns nothing; its basic_ios is ended by jo.
 	/// </summary>
-	public unsafe static void jr(std.p* self)
+	public unsafe static void jr(std.basic_istream* self)
 	{
 	}
 
-	public unsafe static void jo(std.y* self)
+	public unsafe static void jo(std.basic_ios* self)
 	{
 		IosBaseDestroy((std.ios_base*)self);
 	}
@@ -151,9 +151,9 @@ internal partial class Module
 	/// <summary>
 	/// Gets the ifstream's basic_ios, 96 bytes past its filebuf.
 	/// </summary>
-	public unsafe static void km(std.u* self)
+	public unsafe static void km(std.basic_ifstream* self)
 	{
-		std.ab* filebuf = (std.ab*)((nint)self - 96);
+		std.basic_filebuf* filebuf = (std.basic_filebuf*)((nint)self - 96);
 		_iobuf* file = (_iobuf*)(*(int*)((nint)filebuf + 92));
 		if (*(bool*)((nint)filebuf + 84) && file != null && fclose(file) == 0)
 		{
@@ -166,12 +166,12 @@ internal partial class Module
 		MutexDestroy((std._Mutex*)((nint)filebuf + 4));
 	}
 
-	public unsafe static void mz(std.ab* self, std.af* _Newpcvt)
+	public unsafe static void mz(std.basic_filebuf* self, std.codecvt* _Newpcvt)
 	{
 		*(int*)((nint)self + 60) = AlwaysNoConversion((std.codecvt_base*)_Newpcvt) ? 0 : (int)_Newpcvt;
 	}
 
-	public unsafe static std.af* oj(std.locale* _Loc)
+	public unsafe static std.codecvt* oj(std.locale* _Loc)
 	{
 		std.locale.facet* facet = LocaleGetFacet(_Loc, CodecvtId);
 		if (facet == null)
@@ -180,13 +180,13 @@ internal partial class Module
 			BadCastConstruct(&error, CString("bad cast\0"u8));
 			_CxxThrowException(&error, null);
 		}
-		return (std.af*)facet;
+		return (std.codecvt*)facet;
 	}
 
 	/// <summary>
 	/// Sets the put area: its first and next slots to _First, its count to the room up to _Last.
 	/// </summary>
-	public unsafe static void od(std.z* self, sbyte* _First, sbyte* _Last)
+	public unsafe static void od(std.basic_streambuf* self, sbyte* _First, sbyte* _Last)
 	{
 		*(int*)(*(int*)((nint)self + 20)) = (int)_First;
 		*(int*)(*(int*)((nint)self + 36)) = (int)_First;
@@ -197,7 +197,7 @@ internal partial class Module
 	/// Sets the get area: its first and next slots, and its count of what is left from _Next to
 	/// _Last.
 	/// </summary>
-	public unsafe static void mp(std.z* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
+	public unsafe static void mp(std.basic_streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
 	{
 		*(int*)(*(int*)((nint)self + 16)) = (int)_First;
 		*(int*)(*(int*)((nint)self + 32)) = (int)_Next;

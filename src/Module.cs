@@ -628,7 +628,7 @@ internal partial class Module
 		return Eof() == 0 ? 1 : 0;
 	}
 
-	public unsafe static std.j* CharTraitsCopyConstruct(std.j* self, std.j* other)
+	public unsafe static std.char_traits* CharTraitsCopyConstruct(std.char_traits* self, std.char_traits* other)
 	{
 		return self;
 	}
@@ -638,7 +638,7 @@ internal partial class Module
 	/// </summary>
 	public unsafe static sbyte* RuntimeErrorWhat(std.runtime_error* self)
 	{
-		return StringCStr((std.k*)((nint)self + 12));
+		return StringCStr((std.basic_string*)((nint)self + 12));
 	}
 
 	public unsafe static std._Timevec* TimevecCopyConstruct(std._Timevec* self, std._Timevec* _Right)
@@ -660,19 +660,19 @@ internal partial class Module
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self)
 	{
-		jl((std.x*)self);
+		jl((std._DebugHeapBasicString*)self);
 		return self;
 	}
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self, std._DebugHeapString* _Right)
 	{
-		jl((std.x*)self, (std.x*)_Right);
+		jl((std._DebugHeapBasicString*)self, (std._DebugHeapBasicString*)_Right);
 		return self;
 	}
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self, sbyte* _Ptr)
 	{
-		jl((std.x*)self, _Ptr);
+		jl((std._DebugHeapBasicString*)self, _Ptr);
 		return self;
 	}
 
@@ -741,7 +741,7 @@ internal partial class Module
 	/// The sign of the field at offset 20 tells which allocator owns the table at offset 16:
 	/// positive means free, negative means array delete, and zero means nothing is owned.
 	/// </summary>
-	public unsafe static void CtypeTidy(std.n* self)
+	public unsafe static void CtypeTidy(std.ctype* self)
 	{
 		if (0 < *(int*)((nint)self + 20))
 		{
@@ -753,7 +753,7 @@ internal partial class Module
 		}
 	}
 
-	public unsafe static sbyte CtypeToLower(std.n* self, sbyte _Ch)
+	public unsafe static sbyte CtypeToLower(std.ctype* self, sbyte _Ch)
 	{
 		return (sbyte)_Tolower((byte)_Ch, (_Ctypevec*)((nint)self + 8));
 	}
@@ -761,7 +761,7 @@ internal partial class Module
 	/// <summary>
 	/// Converts [_First, _Last) in place and returns _Last. An empty range changes nothing.
 	/// </summary>
-	public unsafe static sbyte* CtypeToLower(std.n* self, sbyte* _First, sbyte* _Last)
+	public unsafe static sbyte* CtypeToLower(std.ctype* self, sbyte* _First, sbyte* _Last)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -770,12 +770,12 @@ internal partial class Module
 		return _First;
 	}
 
-	public unsafe static sbyte CtypeToUpper(std.n* self, sbyte _Ch)
+	public unsafe static sbyte CtypeToUpper(std.ctype* self, sbyte _Ch)
 	{
 		return (sbyte)_Toupper((byte)_Ch, (_Ctypevec*)((nint)self + 8));
 	}
 
-	public unsafe static sbyte* CtypeToUpper(std.n* self, sbyte* _First, sbyte* _Last)
+	public unsafe static sbyte* CtypeToUpper(std.ctype* self, sbyte* _First, sbyte* _Last)
 	{
 		for (; _First != _Last; _First++)
 		{
@@ -784,7 +784,7 @@ internal partial class Module
 		return _First;
 	}
 
-	public unsafe static sbyte CtypeWiden(std.n* self, sbyte _Byte)
+	public unsafe static sbyte CtypeWiden(std.ctype* self, sbyte _Byte)
 	{
 		return _Byte;
 	}
@@ -793,18 +793,18 @@ internal partial class Module
 	/// This single-byte ctype widens and narrows by copying bytes, and _Default is never used. The
 	/// caller's _Dest must hold _Last - _First bytes.
 	/// </summary>
-	public unsafe static sbyte* CtypeWiden(std.n* self, sbyte* _First, sbyte* _Last, sbyte* _Dest)
+	public unsafe static sbyte* CtypeWiden(std.ctype* self, sbyte* _First, sbyte* _Last, sbyte* _Dest)
 	{
 		memcpy(_Dest, _First, (uint)(_Last - _First));
 		return _Last;
 	}
 
-	public unsafe static sbyte CtypeNarrow(std.n* self, sbyte _Ch, sbyte _Default)
+	public unsafe static sbyte CtypeNarrow(std.ctype* self, sbyte _Ch, sbyte _Default)
 	{
 		return _Ch;
 	}
 
-	public unsafe static sbyte* CtypeNarrow(std.n* self, sbyte* _First, sbyte* _Last, sbyte _Default, sbyte* _Dest)
+	public unsafe static sbyte* CtypeNarrow(std.ctype* self, sbyte* _First, sbyte* _Last, sbyte _Default, sbyte* _Dest)
 	{
 		memcpy(_Dest, _First, (uint)(_Last - _First));
 		return _Last;
@@ -840,9 +840,9 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static void SentryDestroy(std.p.sentry* self)
+	public unsafe static void SentryDestroy(std.basic_istream.sentry* self)
 	{
-		jt((std.p._Sentry_base*)self);
+		jt((std.basic_istream._Sentry_base*)self);
 	}
 
 	/// <summary>
@@ -941,28 +941,28 @@ internal partial class Module
 	/// <summary>
 	/// Tears down the filebuf at offset 104 first, then the ios base at the same address.
 	/// </summary>
-	public unsafe static void FileStreamDestroy(std.u* self)
+	public unsafe static void FileStreamDestroy(std.basic_ifstream* self)
 	{
-		km((std.u*)((nint)self + 104));
-		jo((std.y*)((nint)self + 104));
+		km((std.basic_ifstream*)((nint)self + 104));
+		jo((std.basic_ios*)((nint)self + 104));
 	}
 
-	public unsafe static void StringDestroy(std.k* self)
+	public unsafe static void StringDestroy(std.basic_string* self)
 	{
 		StringTidy(self, true);
 	}
 
-	public unsafe static sbyte* StringCStr(std.k* self)
+	public unsafe static sbyte* StringCStr(std.basic_string* self)
 	{
 		return StringConstPtr(self);
 	}
 
-	public unsafe static uint StringSize(std.k* self)
+	public unsafe static uint StringSize(std.basic_string* self)
 	{
 		return (uint)(*(int*)((nint)self + 20));
 	}
 
-	public unsafe static void DebugStringDestroy(std.x* self)
+	public unsafe static void DebugStringDestroy(std._DebugHeapBasicString* self)
 	{
 		DebugStringTidy(self, true);
 	}
@@ -971,7 +971,7 @@ internal partial class Module
 	/// A zero _State is a no-op; otherwise the new bits are added to the current state, never
 	/// replacing it.
 	/// </summary>
-	public unsafe static void IosSetState(std.y* self, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
+	public unsafe static void IosSetState(std.basic_ios* self, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
 	{
 		if (_State != 0)
 		{
@@ -979,13 +979,13 @@ internal partial class Module
 		}
 	}
 
-	public unsafe static std.z* IosRdbuf(std.y* self)
+	public unsafe static std.basic_streambuf* IosRdbuf(std.basic_ios* self)
 	{
-		return (std.z*)(*(int*)((nint)self + 40));
+		return (std.basic_streambuf*)(*(int*)((nint)self + 40));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool SentryOk(std.p.sentry* self)
+	public unsafe static bool SentryOk(std.basic_istream.sentry* self)
 	{
 		return *(byte*)((nint)self + 4) != 0;
 	}
@@ -994,22 +994,22 @@ internal partial class Module
 	/// Base buffer defaults: overflow, pbackfail and underflow always return Eof, so a bare buffer
 	/// can never read or write.
 	/// </summary>
-	public unsafe static int StreambufOverflow(std.z* self, int _Meta)
+	public unsafe static int StreambufOverflow(std.basic_streambuf* self, int _Meta)
 	{
 		return Eof();
 	}
 
-	public unsafe static int StreambufPbackfail(std.z* self, int _Meta)
+	public unsafe static int StreambufPbackfail(std.basic_streambuf* self, int _Meta)
 	{
 		return Eof();
 	}
 
-	public unsafe static int StreambufShowmanyc(std.z* self)
+	public unsafe static int StreambufShowmanyc(std.basic_streambuf* self)
 	{
 		return 0;
 	}
 
-	public unsafe static int StreambufUnderflow(std.z* self)
+	public unsafe static int StreambufUnderflow(std.basic_streambuf* self)
 	{
 		return Eof();
 	}
@@ -1018,29 +1018,29 @@ internal partial class Module
 	/// The base stream buffer cannot seek, so it always reports _BADOFF; derived buffers must
 	/// supply real seeking.
 	/// </summary>
-	public unsafe static std.aa* StreambufSeekoff(std.z* self, std.aa* result, int _Off, int _Way, int _Mode)
+	public unsafe static std.fpos* StreambufSeekoff(std.basic_streambuf* self, std.fpos* result, int _Off, int _Way, int _Mode)
 	{
 		FposConstruct(result, _BADOFF);
 		return result;
 	}
 
-	public unsafe static std.aa* StreambufSeekpos(std.z* self, std.aa* result, std.aa _Pos, int _Mode)
+	public unsafe static std.fpos* StreambufSeekpos(std.basic_streambuf* self, std.fpos* result, std.fpos _Pos, int _Mode)
 	{
 		FposConstruct(result, _BADOFF);
 		return result;
 	}
 
-	public unsafe static std.z* StreambufSetbuf(std.z* self, sbyte* _Buffer, int _Count)
+	public unsafe static std.basic_streambuf* StreambufSetbuf(std.basic_streambuf* self, sbyte* _Buffer, int _Count)
 	{
 		return self;
 	}
 
-	public unsafe static int StreambufSync(std.z* self)
+	public unsafe static int StreambufSync(std.basic_streambuf* self)
 	{
 		return 0;
 	}
 
-	public unsafe static void StreambufImbue(std.z* self, std.locale* _Loc)
+	public unsafe static void StreambufImbue(std.basic_streambuf* self, std.locale* _Loc)
 	{
 	}
 
@@ -1048,9 +1048,9 @@ internal partial class Module
 	/// Returns null when there is no FILE or setvbuf fails. A null buffer with zero count requests
 	/// mode 4 (unbuffered); any other pair uses mode 0.
 	/// </summary>
-	public unsafe static std.z* FilebufSetbuf(std.ab* self, sbyte* _Buffer, int _Count)
+	public unsafe static std.basic_streambuf* FilebufSetbuf(std.basic_filebuf* self, sbyte* _Buffer, int _Count)
 	{
-		std.ab* result = null;
+		std.basic_filebuf* result = null;
 		_iobuf* file = (_iobuf*)(*(int*)((nint)self + 92));
 		if (file != null)
 		{
@@ -1060,37 +1060,37 @@ internal partial class Module
 				result = self;
 			}
 		}
-		return (std.z*)result;
+		return (std.basic_streambuf*)result;
 	}
 
-	public unsafe static void FilebufImbue(std.ab* self, std.locale* _Loc)
+	public unsafe static void FilebufImbue(std.basic_filebuf* self, std.locale* _Loc)
 	{
 		mz(self, oj(_Loc));
 	}
 
-	public unsafe static std.w* DebugAllocatorConstruct(std.w* self)
+	public unsafe static std._DebugHeapAllocator* DebugAllocatorConstruct(std._DebugHeapAllocator* self)
 	{
-		AllocatorConstruct((std.v*)self);
+		AllocatorConstruct((std.allocator*)self);
 		return self;
 	}
 
-	public unsafe static std.w* DebugAllocatorConstruct(std.w* self, std.w* other)
+	public unsafe static std._DebugHeapAllocator* DebugAllocatorConstruct(std._DebugHeapAllocator* self, std._DebugHeapAllocator* other)
 	{
-		AllocatorConstruct((std.v*)self, (std.v*)other);
+		AllocatorConstruct((std.allocator*)self, (std.allocator*)other);
 		return self;
 	}
 
-	public unsafe static void StreamDestroy(std.p* self)
+	public unsafe static void StreamDestroy(std.basic_istream* self)
 	{
-		jr((std.p*)((nint)self + 8));
-		jo((std.y*)((nint)self + 8));
+		jr((std.basic_istream*)((nint)self + 8));
+		jo((std.basic_ios*)((nint)self + 8));
 	}
 
 	/// <summary>
 	/// Appends _Count copies of _Ch. The first check raises a length error when the size limit
 	/// minus the current size is not more than _Count, so appending never reaches the limit.
 	/// </summary>
-	public unsafe static std.k* StringAppend(std.k* self, uint _Count, sbyte _Ch)
+	public unsafe static std.basic_string* StringAppend(std.basic_string* self, uint _Count, sbyte _Ch)
 	{
 		if ((uint)((int)dc - *(int*)((nint)self + 20)) <= _Count)
 		{
@@ -1114,7 +1114,7 @@ internal partial class Module
 	/// Assigns at most _Count characters from _Right starting at _Roff. A _Roff past the end of
 	/// _Right is a range error; _Roff equal to the size yields an empty string.
 	/// </summary>
-	public unsafe static std.k* StringAssign(std.k* self, std.k* _Right, uint _Roff, uint _Count)
+	public unsafe static std.basic_string* StringAssign(std.basic_string* self, std.basic_string* _Right, uint _Roff, uint _Count)
 	{
 		if (StringSize(_Right) < _Roff)
 		{
@@ -1141,13 +1141,13 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static std.ac* StringBegin(std.k* self, std.ac* result)
+	public unsafe static std._String_iterator* StringBegin(std.basic_string* self, std._String_iterator* result)
 	{
 		IteratorConstruct(result, StringPtr(self));
 		return result;
 	}
 
-	public unsafe static std.ac* StringEnd(std.k* self, std.ac* result)
+	public unsafe static std._String_iterator* StringEnd(std.basic_string* self, std._String_iterator* result)
 	{
 		IteratorConstruct(result, (sbyte*)((nint)StringPtr(self) + *(int*)((nint)self + 20)));
 		return result;
@@ -1158,7 +1158,7 @@ internal partial class Module
 	/// from offset 4; from 16 upward, offset 4 holds a pointer to heap storage. Size is at offset
 	/// 20.
 	/// </summary>
-	public unsafe static sbyte* StringConstPtr(std.k* self)
+	public unsafe static sbyte* StringConstPtr(std.basic_string* self)
 	{
 		if (16u <= (uint)(*(int*)((nint)self + 24)))
 		{
@@ -1172,33 +1172,33 @@ internal partial class Module
 	/// to 15 (the inline buffer) and length to 0. With _Built false, any heap pointer is dropped
 	/// without being freed.
 	/// </summary>
-	public unsafe static void StringTidy(std.k* self, [MarshalAs(UnmanagedType.U1)] bool _Built)
+	public unsafe static void StringTidy(std.basic_string* self, [MarshalAs(UnmanagedType.U1)] bool _Built)
 	{
 		if (_Built && 16u <= (uint)(*(int*)((nint)self + 24)))
 		{
-			AllocatorDeallocate((std.v*)self, StringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
+			AllocatorDeallocate((std.allocator*)self, StringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
 		}
 		*(int*)((nint)self + 24) = 15;
 		nj(self, 0u);
 	}
 
-	public unsafe static std.ad* StringValConstruct(std.ad* self, std.v* _Al)
+	public unsafe static std._String_val* StringValConstruct(std._String_val* self, std.allocator* _Al)
 	{
-		AllocatorConstruct((std.v*)self, _Al);
+		AllocatorConstruct((std.allocator*)self, _Al);
 		return self;
 	}
 
-	public unsafe static std.v* AllocatorConstruct(std.v* self)
-	{
-		return self;
-	}
-
-	public unsafe static std.v* AllocatorConstruct(std.v* self, std.v* other)
+	public unsafe static std.allocator* AllocatorConstruct(std.allocator* self)
 	{
 		return self;
 	}
 
-	public unsafe static sbyte* IteratorPtr(std.ac* self)
+	public unsafe static std.allocator* AllocatorConstruct(std.allocator* self, std.allocator* other)
+	{
+		return self;
+	}
+
+	public unsafe static sbyte* IteratorPtr(std._String_iterator* self)
 	{
 		return (sbyte*)(*(int*)self);
 	}
@@ -1206,7 +1206,7 @@ internal partial class Module
 	/// <summary>
 	/// Debug-heap twin of StringAppend with the same layout and limit logic, using ej as its limit.
 	/// </summary>
-	public unsafe static std.x* DebugStringAppend(std.x* self, uint _Count, sbyte _Ch)
+	public unsafe static std._DebugHeapBasicString* DebugStringAppend(std._DebugHeapBasicString* self, uint _Count, sbyte _Ch)
 	{
 		if ((uint)((int)ej - *(int*)((nint)self + 20)) <= _Count)
 		{
@@ -1227,7 +1227,7 @@ internal partial class Module
 	/// <summary>
 	/// Same self-assignment handling as StringAssign: erase the tail first, then the head.
 	/// </summary>
-	public unsafe static std.x* DebugStringAssign(std.x* self, std.x* _Right, uint _Roff, uint _Count)
+	public unsafe static std._DebugHeapBasicString* DebugStringAssign(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right, uint _Roff, uint _Count)
 	{
 		if (DebugStringSize(_Right) < _Roff)
 		{
@@ -1251,7 +1251,7 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static std.x* DebugStringAssign(std.x* self, sbyte* _Ptr)
+	public unsafe static std._DebugHeapBasicString* DebugStringAssign(std._DebugHeapBasicString* self, sbyte* _Ptr)
 	{
 		return lp(self, _Ptr, CharLength(_Ptr));
 	}
@@ -1259,7 +1259,7 @@ internal partial class Module
 	/// <summary>
 	/// Same clamping as StringErase; for example, size 4, _Off 1 and _Count 9 remove 3 characters.
 	/// </summary>
-	public unsafe static std.x* DebugStringErase(std.x* self, uint _Off, uint _Count)
+	public unsafe static std._DebugHeapBasicString* DebugStringErase(std._DebugHeapBasicString* self, uint _Off, uint _Count)
 	{
 		if ((uint)(*(int*)((nint)self + 20)) < _Off)
 		{
@@ -1281,24 +1281,24 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static std.ac* DebugStringBegin(std.x* self, std.ac* result)
+	public unsafe static std._String_iterator* DebugStringBegin(std._DebugHeapBasicString* self, std._String_iterator* result)
 	{
 		IteratorConstruct(result, DebugStringPtr(self));
 		return result;
 	}
 
-	public unsafe static std.ac* DebugStringEnd(std.x* self, std.ac* result)
+	public unsafe static std._String_iterator* DebugStringEnd(std._DebugHeapBasicString* self, std._String_iterator* result)
 	{
 		IteratorConstruct(result, (sbyte*)((nint)DebugStringPtr(self) + *(int*)((nint)self + 20)));
 		return result;
 	}
 
-	public unsafe static uint DebugStringSize(std.x* self)
+	public unsafe static uint DebugStringSize(std._DebugHeapBasicString* self)
 	{
 		return (uint)(*(int*)((nint)self + 20));
 	}
 
-	public unsafe static sbyte* DebugStringConstPtr(std.x* self)
+	public unsafe static sbyte* DebugStringConstPtr(std._DebugHeapBasicString* self)
 	{
 		if (16u <= (uint)(*(int*)((nint)self + 24)))
 		{
@@ -1307,19 +1307,19 @@ internal partial class Module
 		return (sbyte*)((nint)self + 4);
 	}
 
-	public unsafe static void DebugStringTidy(std.x* self, [MarshalAs(UnmanagedType.U1)] bool _Built)
+	public unsafe static void DebugStringTidy(std._DebugHeapBasicString* self, [MarshalAs(UnmanagedType.U1)] bool _Built)
 	{
 		if (_Built && 16u <= (uint)(*(int*)((nint)self + 24)))
 		{
-			DebugAllocatorDeallocate((std.w*)self, DebugStringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
+			DebugAllocatorDeallocate((std._DebugHeapAllocator*)self, DebugStringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
 		}
 		*(int*)((nint)self + 24) = 15;
 		nn(self, 0u);
 	}
 
-	public unsafe static std.ae* DebugStringValConstruct(std.ae* self, std.w* _Al)
+	public unsafe static std._DebugHeapString_val* DebugStringValConstruct(std._DebugHeapString_val* self, std._DebugHeapAllocator* _Al)
 	{
-		DebugAllocatorConstruct((std.w*)self, _Al);
+		DebugAllocatorConstruct((std._DebugHeapAllocator*)self, _Al);
 		return self;
 	}
 
@@ -1327,7 +1327,7 @@ internal partial class Module
 	/// A stream with no buffer at offset 40 always gets bit 4 added, so it can never be cleared to
 	/// a good state.
 	/// </summary>
-	public unsafe static void IosClear(std.y* self, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
+	public unsafe static void IosClear(std.basic_ios* self, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
 	{
 		int state = *(int*)((nint)self + 40) == 0 ? (_State | 4) : _State;
 		IosBaseClear((std.ios_base*)self, state, _Except);
@@ -1337,7 +1337,7 @@ internal partial class Module
 	/// Builds a position from an offset only, with the file position set to _Fpz and the state set
 	/// to ed.
 	/// </summary>
-	public unsafe static std.aa* FposConstruct(std.aa* self, int _Off)
+	public unsafe static std.fpos* FposConstruct(std.fpos* self, int _Off)
 	{
 		*(int*)self = _Off;
 		*(long*)((nint)self + 8) = _Fpz;
@@ -1345,7 +1345,7 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static std.aa* FposConstruct(std.aa* self, int _State, long _Fileposition)
+	public unsafe static std.fpos* FposConstruct(std.fpos* self, int _State, long _Fileposition)
 	{
 		*(int*)self = 0;
 		*(long*)((nint)self + 8) = _Fileposition;
@@ -1353,12 +1353,12 @@ internal partial class Module
 		return self;
 	}
 
-	public unsafe static int FposState(std.aa* self)
+	public unsafe static int FposState(std.fpos* self)
 	{
 		return *(int*)((nint)self + 16);
 	}
 
-	public unsafe static long FposSeekpos(std.aa* self)
+	public unsafe static long FposSeekpos(std.fpos* self)
 	{
 		return *(long*)((nint)self + 8);
 	}
@@ -1367,12 +1367,12 @@ internal partial class Module
 	/// Offset is the stored int plus the 64-bit file position truncated to int, so positions beyond
 	/// the int range wrap.
 	/// </summary>
-	public unsafe static int FposOffset(std.aa* self)
+	public unsafe static int FposOffset(std.fpos* self)
 	{
 		return *(int*)self + (int)(*(long*)((nint)self + 8));
 	}
 
-	public unsafe static void StreambufLock(std.z* self)
+	public unsafe static void StreambufLock(std.basic_streambuf* self)
 	{
 		MutexLock((std._Mutex*)((nint)self + 4));
 	}
@@ -1381,21 +1381,21 @@ internal partial class Module
 	/// No-op conversion: it consumes nothing, writes nothing, and returns 3, which signals that no
 	/// conversion is needed, matching AlwaysNoConversion.
 	/// </summary>
-	public unsafe static int CodecvtIn(std.af* self, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+	public unsafe static int CodecvtIn(std.codecvt* self, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
 	{
 		*(int*)_Mid1 = (int)_First1;
 		*(int*)_Mid2 = (int)_First2;
 		return 3;
 	}
 
-	public unsafe static int CodecvtOut(std.af* self, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+	public unsafe static int CodecvtOut(std.codecvt* self, int* _State, sbyte* _First1, sbyte* _Last1, sbyte** _Mid1, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
 	{
 		*(int*)_Mid1 = (int)_First1;
 		*(int*)_Mid2 = (int)_First2;
 		return 3;
 	}
 
-	public unsafe static int CodecvtUnshift(std.af* self, int* _State, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
+	public unsafe static int CodecvtUnshift(std.codecvt* self, int* _State, sbyte* _First2, sbyte* _Last2, sbyte** _Mid2)
 	{
 		return 3;
 	}
@@ -1404,7 +1404,7 @@ internal partial class Module
 	/// Returns the smaller of _Count and the input span; for example, span 10 with _Count 4 gives
 	/// 4.
 	/// </summary>
-	public unsafe static int CodecvtLength(std.af* self, int* _State, sbyte* _First1, sbyte* _Last1, uint _Count)
+	public unsafe static int CodecvtLength(std.codecvt* self, int* _State, sbyte* _First1, sbyte* _Last1, uint _Count)
 	{
 		nint length = (nint)_Last1 - (nint)_First1;
 		if (_Count < (nuint)length)
@@ -1417,7 +1417,7 @@ internal partial class Module
 	/// <summary>
 	/// A _Count equal to dc raises a length error before any growth.
 	/// </summary>
-	public unsafe static std.k* StringAssign(std.k* self, uint _Count, sbyte _Ch)
+	public unsafe static std.basic_string* StringAssign(std.basic_string* self, uint _Count, sbyte _Ch)
 	{
 		if (_Count == dc)
 		{
@@ -1436,7 +1436,7 @@ internal partial class Module
 	/// 10, _Off 7 and _Count 5 erase 3 characters. _Off equal to the size is allowed and erases
 	/// nothing.
 	/// </summary>
-	public unsafe static std.k* StringErase(std.k* self, uint _Off, uint _Count)
+	public unsafe static std.basic_string* StringErase(std.basic_string* self, uint _Off, uint _Count)
 	{
 		if ((uint)(*(int*)((nint)self + 20)) < _Off)
 		{
@@ -1467,7 +1467,7 @@ internal partial class Module
 	/// buffer.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool StringGrow(std.k* self, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
+	public unsafe static bool StringGrow(std.basic_string* self, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
 	{
 		if (StringMaxSize(self) < _Newsize)
 		{
@@ -1491,7 +1491,7 @@ internal partial class Module
 		return 0u < _Newsize;
 	}
 
-	public unsafe static sbyte* StringPtr(std.k* self)
+	public unsafe static sbyte* StringPtr(std.basic_string* self)
 	{
 		if (16u <= (uint)(*(int*)((nint)self + 24)))
 		{
@@ -1503,19 +1503,19 @@ internal partial class Module
 	/// <summary>
 	/// _Count is ignored because delete needs no size.
 	/// </summary>
-	public unsafe static void AllocatorDeallocate(std.v* self, sbyte* _Ptr, uint _Count)
+	public unsafe static void AllocatorDeallocate(std.allocator* self, sbyte* _Ptr, uint _Count)
 	{
 		delete(_Ptr);
 	}
 
-	public unsafe static std.ac* IteratorConstruct(std.ac* self, sbyte* _Ptr)
+	public unsafe static std._String_iterator* IteratorConstruct(std._String_iterator* self, sbyte* _Ptr)
 	{
 		*(int*)self = (int)_Ptr;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool DebugStringGrow(std.x* self, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
+	public unsafe static bool DebugStringGrow(std._DebugHeapBasicString* self, uint _Newsize, [MarshalAs(UnmanagedType.U1)] bool _Trim)
 	{
 		if (DebugStringMaxSize(self) < _Newsize)
 		{
@@ -1536,7 +1536,7 @@ internal partial class Module
 		return 0u < _Newsize;
 	}
 
-	public unsafe static sbyte* DebugStringPtr(std.x* self)
+	public unsafe static sbyte* DebugStringPtr(std._DebugHeapBasicString* self)
 	{
 		if (16u <= (uint)(*(int*)((nint)self + 24)))
 		{
@@ -1545,21 +1545,21 @@ internal partial class Module
 		return (sbyte*)((nint)self + 4);
 	}
 
-	public unsafe static void DebugAllocatorDeallocate(std.w* self, sbyte* _Ptr, uint _Count)
+	public unsafe static void DebugAllocatorDeallocate(std._DebugHeapAllocator* self, sbyte* _Ptr, uint _Count)
 	{
 		DebugHeapDelete((void*)_Ptr);
 	}
 
-	public unsafe static std.o* IosTie(std.y* self)
+	public unsafe static std.basic_ostream* IosTie(std.basic_ios* self)
 	{
-		return (std.o*)(*(int*)((nint)self + 44));
+		return (std.basic_ostream*)(*(int*)((nint)self + 44));
 	}
 
 	/// <summary>
 	/// Stores the buffer and clears the tie before IosBaseInit runs; a null buffer marks the stream
 	/// with state bit 4 right after. The fill character is a space (32).
 	/// </summary>
-	public unsafe static void IosInit(std.y* self, std.z* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
+	public unsafe static void IosInit(std.basic_ios* self, std.basic_streambuf* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
 	{
 		*(int*)((nint)self + 40) = (int)_Strbuf;
 		*(int*)((nint)self + 44) = 0;
@@ -1575,13 +1575,13 @@ internal partial class Module
 		}
 	}
 
-	public unsafe static std.locale* StreambufGetLoc(std.z* self, std.locale* result)
+	public unsafe static std.locale* StreambufGetLoc(std.basic_streambuf* self, std.locale* result)
 	{
 		LocaleConstruct(result, (std.locale*)(*(int*)((nint)self + 56)));
 		return result;
 	}
 
-	public unsafe static void StreambufUnlock(std.z* self)
+	public unsafe static void StreambufUnlock(std.basic_streambuf* self)
 	{
 		MutexUnlock((std._Mutex*)((nint)self + 4));
 	}
@@ -1590,7 +1590,7 @@ internal partial class Module
 	/// Points all six get/put pointer slots at the object's own inner fields, then clears them
 	/// through od and mp, so the slots are never left dangling before a FILE is attached.
 	/// </summary>
-	public unsafe static void StreambufInit(std.z* self)
+	public unsafe static void StreambufInit(std.basic_streambuf* self)
 	{
 		*(int*)((nint)self + 16) = (int)((nint)self + 8);
 		*(int*)((nint)self + 20) = (int)((nint)self + 12);
@@ -1607,17 +1607,17 @@ internal partial class Module
 	/// the FILE's own buffer base, next pointer and count, so stream and C runtime share one buffer
 	/// position.
 	/// </summary>
-	public unsafe static void FilebufInit(std.ab* self, _iobuf* _File, int _Which)
+	public unsafe static void FilebufInit(std.basic_filebuf* self, _iobuf* _File, int _Which)
 	{
 		*(bool*)((nint)self + 84) = _Which == 1;
 		*(sbyte*)((nint)self + 76) = 0;
-		StreambufInit((std.z*)self);
+		StreambufInit((std.basic_streambuf*)self);
 		if (_File != null)
 		{
 			sbyte** bufferBase = (sbyte**)((nint)_File + 8);
 			sbyte** bufferNext = (sbyte**)_File;
 			int* bufferCount = (int*)((nint)_File + 4);
-			StreambufInit((std.z*)self, bufferBase, bufferNext, bufferCount, bufferBase, bufferNext, bufferCount);
+			StreambufInit((std.basic_streambuf*)self, bufferBase, bufferNext, bufferCount, bufferBase, bufferNext, bufferCount);
 		}
 		*(int*)((nint)self + 92) = (int)_File;
 		*(int*)((nint)self + 80) = cb;
@@ -1629,15 +1629,15 @@ internal partial class Module
 	/// One slot of the allocator limit is kept for the terminator; a limit of 1 or less still
 	/// reports 1.
 	/// </summary>
-	public unsafe static uint StringMaxSize(std.k* self)
+	public unsafe static uint StringMaxSize(std.basic_string* self)
 	{
-		uint max = AllocatorMaxSize((std.v*)self);
+		uint max = AllocatorMaxSize((std.allocator*)self);
 		return max <= 1u ? 1u : max - 1u;
 	}
 
-	public unsafe static uint DebugStringMaxSize(std.x* self)
+	public unsafe static uint DebugStringMaxSize(std._DebugHeapBasicString* self)
 	{
-		uint max = AllocatorMaxSize((std.v*)self);
+		uint max = AllocatorMaxSize((std.allocator*)self);
 		return max <= 1u ? 1u : max - 1u;
 	}
 
@@ -1645,12 +1645,12 @@ internal partial class Module
 	/// True only for pointers within [start, start+size); the end pointer itself counts as outside.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static bool DebugStringInside(std.x* self, sbyte* _Ptr)
+	public unsafe static bool DebugStringInside(std._DebugHeapBasicString* self, sbyte* _Ptr)
 	{
 		return DebugStringPtr(self) <= _Ptr && _Ptr < DebugStringPtr(self) + *(int*)((nint)self + 20);
 	}
 
-	public unsafe static void StreambufInit(std.z* self, sbyte** _Gf, sbyte** _Gn, int* _Gc, sbyte** _Pf, sbyte** _Pn, int* _Pc)
+	public unsafe static void StreambufInit(std.basic_streambuf* self, sbyte** _Gf, sbyte** _Gn, int* _Gc, sbyte** _Pf, sbyte** _Pn, int* _Pc)
 	{
 		*(int*)((nint)self + 16) = (int)_Gf;
 		*(int*)((nint)self + 20) = (int)_Pf;
@@ -1660,7 +1660,7 @@ internal partial class Module
 		*(int*)((nint)self + 52) = (int)_Pc;
 	}
 
-	public unsafe static sbyte* AllocatorAllocate(std.v* self, uint _Count, void* _Hint)
+	public unsafe static sbyte* AllocatorAllocate(std.allocator* self, uint _Count, void* _Hint)
 	{
 		return AllocateChars(_Count, null);
 	}
@@ -1668,7 +1668,7 @@ internal partial class Module
 	/// <summary>
 	/// The limit is always uint.MaxValue, so the fallback to 1 never runs.
 	/// </summary>
-	public unsafe static uint AllocatorMaxSize(std.v* self)
+	public unsafe static uint AllocatorMaxSize(std.allocator* self)
 	{
 		uint max = uint.MaxValue;
 		return 0u < max ? max : 1u;
@@ -1740,21 +1740,21 @@ internal partial class Module
 
 	public unsafe static void DebugHeapStringDestroy(std._DebugHeapString* self)
 	{
-		DebugStringDestroy((std.x*)self);
+		DebugStringDestroy((std._DebugHeapBasicString*)self);
 	}
 
 	public unsafe static std._DebugHeapString* DebugHeapStringAssign(std._DebugHeapString* self, std._DebugHeapString* _Right)
 	{
-		DebugStringCopyAssign((std.x*)self, (std.x*)_Right);
+		DebugStringCopyAssign((std._DebugHeapBasicString*)self, (std._DebugHeapBasicString*)_Right);
 		return self;
 	}
 
-	public unsafe static std.x* DebugStringCopyAssign(std.x* self, std.x* _Right)
+	public unsafe static std._DebugHeapBasicString* DebugStringCopyAssign(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right)
 	{
 		return DebugStringAssign(self, _Right);
 	}
 
-	public unsafe static std.x* DebugStringAssign(std.x* self, std.x* _Right)
+	public unsafe static std._DebugHeapBasicString* DebugStringAssign(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right)
 	{
 		return DebugStringAssign(self, _Right, 0u, uint.MaxValue);
 	}

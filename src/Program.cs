@@ -231,7 +231,7 @@ internal partial class Module
 		{
 			return false;
 		}
-		std.k* word = (std.k*)@new((uint)sizeof(std.k));
+		std.basic_string* word = (std.basic_string*)@new((uint)sizeof(std.basic_string));
 		StringTidy(word, false);
 		sbyte ch;
 		while (FileGetChar(&ch, file))
@@ -305,7 +305,7 @@ internal partial class Module
 	/// Reads the next blank-separated word of the current line into word; false, with the line's end
 	/// left unread, when the line has no more.
 	/// </summary>
-	public unsafe static bool ReadWord(_iobuf* file, std.k* word)
+	public unsafe static bool ReadWord(_iobuf* file, std.basic_string* word)
 	{
 		sbyte ch;
 		StringErase(word, 0u, dc);
@@ -328,7 +328,7 @@ internal partial class Module
 		return StringSize(word) != 0;
 	}
 
-	public unsafe static float ReadFloat(_iobuf* file, std.k* word)
+	public unsafe static float ReadFloat(_iobuf* file, std.basic_string* word)
 	{
 		return ReadWord(file, word) ? (float)atof(StringCStr(word)) : 0f;
 	}

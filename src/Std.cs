@@ -6,29 +6,29 @@ namespace std
 {
 	/// <summary>basic_string: chars inline from +4 up to 15, else a pointer at +4; size +20; capacity +24.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct k { }
+	internal struct basic_string { }
 
-	/// <summary>The debug-heap basic_string, laid out as k.</summary>
+	/// <summary>The debug-heap basic_string, laid out as basic_string.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct x { }
+	internal struct _DebugHeapBasicString { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
 	internal struct _DebugHeapString { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct ad { }
+	internal struct _String_val { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct ae { }
+	internal struct _DebugHeapString_val { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct v { }
+	internal struct allocator { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct w { }
+	internal struct _DebugHeapAllocator { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct j { }
+	internal struct char_traits { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
 	internal struct _String_base { }
@@ -38,11 +38,11 @@ namespace std
 
 	/// <summary>A string iterator: the char pointer as an int.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct ac { }
+	internal struct _String_iterator { }
 
 	/// <summary>fpos: offset +0, file position (long) +8, conversion state +16.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct aa { }
+	internal struct fpos { }
 
 	/// <summary>State +4, exception mask +8, flags +12, locale pointer +32.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 40)]
@@ -50,23 +50,23 @@ namespace std
 
 	/// <summary>basic_ios: an ios_base, then the stream buffer +40, tie +44 and fill +48.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 52)]
-	internal struct y { }
+	internal struct basic_ios { }
 
 	/// <summary>basic_streambuf: mutex +4, the get/put slots +8..+52, locale pointer +56.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 60)]
-	internal struct z { }
+	internal struct basic_streambuf { }
 
 	/// <summary>basic_filebuf: a streambuf, then codecvt +60, state0 +64, wrote +76, state +80, closef +84, FILE +92.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 96)]
-	internal struct ab { }
+	internal struct basic_filebuf { }
 
 	/// <summary>basic_ifstream: the filebuf at +8, the basic_ios at +104.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 156)]
-	internal struct u { }
+	internal struct basic_ifstream { }
 
 	/// <summary>basic_istream: the basic_ios at +8.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 60)]
-	internal struct p
+	internal struct basic_istream
 	{
 		/// <summary>The istream +0, ok +4.</summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -77,7 +77,7 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 56)]
-	internal struct o { }
+	internal struct basic_ostream { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	internal struct _Mutex { }
@@ -107,11 +107,11 @@ namespace std
 	internal struct codecvt_base { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct af { }
+	internal struct codecvt { }
 
 	/// <summary>ctype: its _Ctypevec at +8 (table +16, delete flag +20).</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct n { }
+	internal struct ctype { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	internal struct _Timevec { }

@@ -22,13 +22,13 @@ public unsafe class StdTests
 		return copy;
 	}
 
-	static string Read(std.k* s) => new string(Module.StringCStr(s));
+	static string Read(std.basic_string* s) => new string(Module.StringCStr(s));
 
-	static string Read(std.x* s) => new string(Module.DebugStringConstPtr(s));
+	static string Read(std._DebugHeapBasicString* s) => new string(Module.DebugStringConstPtr(s));
 
-	static std.k* String(string text)
+	static std.basic_string* String(string text)
 	{
-		std.k* s = New<std.k>();
+		std.basic_string* s = New<std.basic_string>();
 		Module.StringTidy(s, false);
 		foreach (char c in text)
 		{
@@ -40,7 +40,7 @@ public unsafe class StdTests
 	[Fact]
 	public void StringGrowsPastFifteenKeepingItsContent()
 	{
-		std.k* s = String("abcdefghij");
+		std.basic_string* s = String("abcdefghij");
 		Module.StringAppend(s, 10u, (sbyte)'k');
 		Assert.Equal("abcdefghijkkkkkkkkkk", Read(s));
 		Assert.Equal(31, *(int*)((nint)s + 24));
@@ -49,7 +49,7 @@ public unsafe class StdTests
 	[Fact]
 	public void StringEraseClampsTheCountToWhatRemains()
 	{
-		std.k* s = String("0123456789");
+		std.basic_string* s = String("0123456789");
 		Module.StringErase(s, 7u, 5u);
 		Assert.Equal("0123456", Read(s));
 		Module.StringErase(s, 7u, 1u);
@@ -59,10 +59,10 @@ public unsafe class StdTests
 	[Fact]
 	public void StringSelfAssignmentKeepsTheRangeErasingTailThenHead()
 	{
-		std.k* s = String("abcdefghijklmnopqrst");
+		std.basic_string* s = String("abcdefghijklmnopqrst");
 		Module.StringAssign(s, s, 2u, 5u);
 		Assert.Equal("cdefg", Read(s));
-		std.k* t = String("xyz");
+		std.basic_string* t = String("xyz");
 		Module.StringAssign(t, s, 1u, Module.dc);
 		Assert.Equal("defg", Read(t));
 	}
@@ -70,9 +70,9 @@ public unsafe class StdTests
 	[Fact]
 	public void DebugStringConstructorsAndAssignFromInside()
 	{
-		std.x* empty = Module.jl(New<std.x>());
-		std.x* text = Module.jl(New<std.x>(), Text("a debug-heap string"));
-		std.x* copy = Module.jl(New<std.x>(), text);
+		std._DebugHeapBasicString* empty = Module.jl(New<std._DebugHeapBasicString>());
+		std._DebugHeapBasicString* text = Module.jl(New<std._DebugHeapBasicString>(), Text("a debug-heap string"));
+		std._DebugHeapBasicString* copy = Module.jl(New<std._DebugHeapBasicString>(), text);
 		Assert.Equal("", Read(empty));
 		Assert.Equal("a debug-heap string", Read(text));
 		Assert.Equal("a debug-heap string", Read(copy));
@@ -86,13 +86,13 @@ public unsafe class StdTests
 	[Fact]
 	public void IosWithoutABufferStaysBadAndFailMasksOnlyFailAndBad()
 	{
-		std.y* ios = New<std.y>();
+		std.basic_ios* ios = New<std.basic_ios>();
 		Module.IosInit(ios, null, false);
 		Assert.Equal(4, Module.IosRdstate((std.ios_base*)ios));
 		Module.IosClear(ios, 0, false);
 		Assert.Equal(4, Module.IosRdstate((std.ios_base*)ios));
 		Assert.True(Module.IosFail((std.ios_base*)ios));
-		*(int*)((nint)ios + 40) = (int)New<std.ab>();
+		*(int*)((nint)ios + 40) = (int)New<std.basic_filebuf>();
 		Module.IosClear(ios, 1, false);
 		Assert.False(Module.IosGood((std.ios_base*)ios));
 		Assert.False(Module.IosFail((std.ios_base*)ios));
@@ -106,7 +106,7 @@ public unsafe class StdTests
 	[Fact]
 	public void FposOffsetAddsTheTruncatedFilePositionAndSeekingTheBaseBufferFails()
 	{
-		std.aa pos;
+		std.fpos pos;
 		Module.FposConstruct(&pos, 0, 0x1_0000_0007L);
 		Assert.Equal(7, Module.FposOffset(&pos));
 		Module.StreambufSeekoff(null, &pos, 3, 0, 1);
@@ -116,7 +116,7 @@ public unsafe class StdTests
 	[Fact]
 	public void FilebufInitWithoutAFileClearsItsOwnAreas()
 	{
-		std.ab* buffer = New<std.ab>();
+		std.basic_filebuf* buffer = New<std.basic_filebuf>();
 		Module.memset(buffer, 0x55, 96u);
 		Module.FilebufInit(buffer, null, 0);
 		Assert.False(*(bool*)((nint)buffer + 84));
@@ -136,7 +136,7 @@ public unsafe class StdTests
 		string path = Path.GetTempFileName();
 		_iobuf* file = Module.OpenFile(Text(path), 2);
 		Assert.True(file != null);
-		std.ab* buffer = New<std.ab>();
+		std.basic_filebuf* buffer = New<std.basic_filebuf>();
 		Module.FilebufInit(buffer, file, 1);
 		Assert.True(*(bool*)((nint)buffer + 84));
 		Assert.Equal((int)file, *(int*)((nint)buffer + 92));
@@ -150,13 +150,13 @@ public unsafe class StdTests
 		Assert.Equal(1, new FileInfo(path).Length);
 		Module.fclose(file);
 		Assert.Equal("ab", File.ReadAllText(path));
-		Assert.True(Module.FilebufSetbuf(New<std.ab>(), null, 0) == null);
+		Assert.True(Module.FilebufSetbuf(New<std.basic_filebuf>(), null, 0) == null);
 	}
 
 	[Fact]
 	public void ImbueKeepsNoCodecvtThatNeverConverts()
 	{
-		std.ab* buffer = New<std.ab>();
+		std.basic_filebuf* buffer = New<std.basic_filebuf>();
 		std.locale* locale = Module.LocaleConstruct(New<std.locale>());
 		*(int*)((nint)buffer + 60) = 1;
 		Module.FilebufImbue(buffer, locale);
@@ -204,7 +204,7 @@ public unsafe class StdTests
 	[Fact]
 	public void CtypeConvertsARangeInPlace()
 	{
-		std.n* ctype = New<std.n>();
+		std.ctype* ctype = New<std.ctype>();
 		sbyte* text = Text("Mixed Case 9!");
 		Assert.True(Module.CtypeToUpper(ctype, text, text + 13) == text + 13);
 		Assert.Equal("MIXED CASE 9!", new string(text));
