@@ -3,9 +3,9 @@ internal partial class Module
 	/// <summary>
 	/// npos for the string and the debug-heap string.
 	/// </summary>
-	public static uint dc = uint.MaxValue;
+	public static uint StringNpos = uint.MaxValue;
 
-	public static uint ej = uint.MaxValue;
+	public static uint DebugStringNpos = uint.MaxValue;
 
 	public static int _BADOFF = -1;
 
@@ -14,29 +14,29 @@ internal partial class Module
 	/// <summary>
 	/// The initial conversion state of fpos and of the filebuf.
 	/// </summary>
-	public static int ed = 0;
+	public static int FposInitialState = 0;
 
-	public static int cb = 0;
+	public static int FilebufInitialState = 0;
 
 	/// <summary>
 	/// The codecvt's locale::id, as the C++ runtime numbers it in the default locale's facet table.
 	/// </summary>
 	public static uint CodecvtId = 1u;
 
-	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self)
+	public unsafe static std._DebugHeapBasicString* DebugStringConstruct(std._DebugHeapBasicString* self)
 	{
 		DebugStringTidy(self, false);
 		return self;
 	}
 
-	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right)
+	public unsafe static std._DebugHeapBasicString* DebugStringConstruct(std._DebugHeapBasicString* self, std._DebugHeapBasicString* _Right)
 	{
 		DebugStringTidy(self, false);
-		DebugStringAssign(self, _Right, 0u, ej);
+		DebugStringAssign(self, _Right, 0u, DebugStringNpos);
 		return self;
 	}
 
-	public unsafe static std._DebugHeapBasicString* jl(std._DebugHeapBasicString* self, sbyte* _Ptr)
+	public unsafe static std._DebugHeapBasicString* DebugStringConstruct(std._DebugHeapBasicString* self, sbyte* _Ptr)
 	{
 		DebugStringTidy(self, false);
 		DebugStringAssign(self, _Ptr);
@@ -47,7 +47,7 @@ internal partial class Module
 	/// A pointer inside the string itself assigns from its own offset, so the source is never freed
 	/// by the growth below.
 	/// </summary>
-	public unsafe static std._DebugHeapBasicString* lp(std._DebugHeapBasicString* self, sbyte* _Ptr, uint _Count)
+	public unsafe static std._DebugHeapBasicString* DebugStringAssign(std._DebugHeapBasicString* self, sbyte* _Ptr, uint _Count)
 	{
 		if (DebugStringInside(self, _Ptr))
 		{
@@ -56,19 +56,19 @@ internal partial class Module
 		if (DebugStringGrow(self, _Count, true))
 		{
 			CharCopy(DebugStringPtr(self), _Ptr, _Count);
-			nn(self, _Count);
+			DebugStringSetLength(self, _Count);
 		}
 		return self;
 	}
 
-	public unsafe static void nn(std._DebugHeapBasicString* self, uint _Newsize)
+	public unsafe static void DebugStringSetLength(std._DebugHeapBasicString* self, uint _Newsize)
 	{
 		sbyte nul = 0;
 		*(int*)((nint)self + 20) = (int)_Newsize;
 		CharAssign((sbyte*)((nint)DebugStringPtr(self) + (int)_Newsize), &nul);
 	}
 
-	public unsafe static void nj(std.basic_string* self, uint _Newsize)
+	public unsafe static void StringSetLength(std.basic_string* self, uint _Newsize)
 	{
 		sbyte nul = 0;
 		*(int*)((nint)self + 20) = (int)_Newsize;
@@ -79,7 +79,7 @@ internal partial class Module
 	/// Reallocates to _Newsize rounded up to a multiple of 16, less one, keeping the first _Oldlen
 	/// characters.
 	/// </summary>
-	public unsafe static void nz(std.basic_string* self, uint _Newsize, uint _Oldlen)
+	public unsafe static void StringReallocate(std.basic_string* self, uint _Newsize, uint _Oldlen)
 	{
 		uint capacity = _Newsize | 15u;
 		sbyte* ptr = AllocatorAllocate((std.allocator*)self, capacity + 1, null);
@@ -90,10 +90,10 @@ internal partial class Module
 		StringTidy(self, true);
 		*(int*)((nint)self + 4) = (int)ptr;
 		*(int*)((nint)self + 24) = (int)capacity;
-		nj(self, _Oldlen);
+		StringSetLength(self, _Oldlen);
 	}
 
-	public unsafe static void ob(std._DebugHeapBasicString* self, uint _Newsize, uint _Oldlen)
+	public unsafe static void DebugStringReallocate(std._DebugHeapBasicString* self, uint _Newsize, uint _Oldlen)
 	{
 		uint capacity = _Newsize | 15u;
 		sbyte* ptr = (sbyte*)@new(capacity + 1, null, null, 0);
@@ -104,10 +104,10 @@ internal partial class Module
 		DebugStringTidy(self, true);
 		*(int*)((nint)self + 4) = (int)ptr;
 		*(int*)((nint)self + 24) = (int)capacity;
-		nn(self, _Oldlen);
+		DebugStringSetLength(self, _Oldlen);
 	}
 
-	public unsafe static void gw(std.locale._Locimp* self)
+	public unsafe static void LocimpIncref(std.locale._Locimp* self)
 	{
 		std._Lockit lockit;
 		LockitConstruct(&lockit, 0);
@@ -118,7 +118,7 @@ internal partial class Module
 	/// <summary>
 	/// Returns the facet once its last reference is dropped, for the caller to delete.
 	/// </summary>
-	public unsafe static std.locale.facet* gx(std.locale._Locimp* self)
+	public unsafe static std.locale.facet* LocimpDecref(std.locale._Locimp* self)
 	{
 		std._Lockit lockit;
 		LockitConstruct(&lockit, 0);
@@ -127,7 +127,7 @@ internal partial class Module
 		return refs == 0 ? (std.locale.facet*)self : null;
 	}
 
-	public unsafe static void jt(std.basic_istream._Sentry_base* self)
+	public unsafe static void SentryBaseDestroy(std.basic_istream._Sentry_base* self)
 	{
 		std.basic_streambuf* buffer = IosRdbuf((std.basic_ios*)(*(int*)self + 8));
 		if (buffer != null)
@@ -137,13 +137,13 @@ internal partial class Module
 	}
 
 	/// <summary>
-	/// The istream itself owns nothing; its basic_ios is ended by jo.
+	/// The istream itself owns nothing; its basic_ios is ended by IosDestroy.
 	/// </summary>
-	public unsafe static void jr(std.basic_istream* self)
+	public unsafe static void IstreamDestroy(std.basic_istream* self)
 	{
 	}
 
-	public unsafe static void jo(std.basic_ios* self)
+	public unsafe static void IosDestroy(std.basic_ios* self)
 	{
 		IosBaseDestroy((std.ios_base*)self);
 	}
@@ -151,7 +151,7 @@ internal partial class Module
 	/// <summary>
 	/// Gets the ifstream's basic_ios, 96 bytes past its filebuf.
 	/// </summary>
-	public unsafe static void km(std.basic_ifstream* self)
+	public unsafe static void IfstreamDestroy(std.basic_ifstream* self)
 	{
 		std.basic_filebuf* filebuf = (std.basic_filebuf*)((nint)self - 96);
 		_iobuf* file = (_iobuf*)(*(int*)((nint)filebuf + 92));
@@ -166,12 +166,12 @@ internal partial class Module
 		MutexDestroy((std._Mutex*)((nint)filebuf + 4));
 	}
 
-	public unsafe static void mz(std.basic_filebuf* self, std.codecvt* _Newpcvt)
+	public unsafe static void FilebufInitCodecvt(std.basic_filebuf* self, std.codecvt* _Newpcvt)
 	{
 		*(int*)((nint)self + 60) = AlwaysNoConversion((std.codecvt_base*)_Newpcvt) ? 0 : (int)_Newpcvt;
 	}
 
-	public unsafe static std.codecvt* oj(std.locale* _Loc)
+	public unsafe static std.codecvt* UseCodecvtFacet(std.locale* _Loc)
 	{
 		std.locale.facet* facet = LocaleGetFacet(_Loc, CodecvtId);
 		if (facet == null)
@@ -186,7 +186,7 @@ internal partial class Module
 	/// <summary>
 	/// Sets the put area: its first and next slots to _First, its count to the room up to _Last.
 	/// </summary>
-	public unsafe static void od(std.basic_streambuf* self, sbyte* _First, sbyte* _Last)
+	public unsafe static void StreambufSetPutArea(std.basic_streambuf* self, sbyte* _First, sbyte* _Last)
 	{
 		*(int*)(*(int*)((nint)self + 20)) = (int)_First;
 		*(int*)(*(int*)((nint)self + 36)) = (int)_First;
@@ -197,7 +197,7 @@ internal partial class Module
 	/// Sets the get area: its first and next slots, and its count of what is left from _Next to
 	/// _Last.
 	/// </summary>
-	public unsafe static void mp(std.basic_streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
+	public unsafe static void StreambufSetGetArea(std.basic_streambuf* self, sbyte* _First, sbyte* _Next, sbyte* _Last)
 	{
 		*(int*)(*(int*)((nint)self + 16)) = (int)_First;
 		*(int*)(*(int*)((nint)self + 32)) = (int)_Next;

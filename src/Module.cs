@@ -660,19 +660,19 @@ internal partial class Module
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self)
 	{
-		jl((std._DebugHeapBasicString*)self);
+		DebugStringConstruct((std._DebugHeapBasicString*)self);
 		return self;
 	}
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self, std._DebugHeapString* _Right)
 	{
-		jl((std._DebugHeapBasicString*)self, (std._DebugHeapBasicString*)_Right);
+		DebugStringConstruct((std._DebugHeapBasicString*)self, (std._DebugHeapBasicString*)_Right);
 		return self;
 	}
 
 	public unsafe static std._DebugHeapString* DebugHeapStringConstruct(std._DebugHeapString* self, sbyte* _Ptr)
 	{
-		jl((std._DebugHeapBasicString*)self, _Ptr);
+		DebugStringConstruct((std._DebugHeapBasicString*)self, _Ptr);
 		return self;
 	}
 
@@ -683,25 +683,25 @@ internal partial class Module
 	}
 
 	/// <summary>
-	/// Shares the _Locimp pointer held in the first int and adds a reference through gw; each copy
+	/// Shares the _Locimp pointer held in the first int and adds a reference through LocimpIncref; each copy
 	/// needs a matching LocaleDestroy.
 	/// </summary>
 	public unsafe static std.locale* LocaleConstruct(std.locale* self, std.locale* _Right)
 	{
 		*(int*)self = *(int*)_Right;
-		gw((std.locale._Locimp*)(*(int*)self));
+		LocimpIncref((std.locale._Locimp*)(*(int*)self));
 		return self;
 	}
 
 	/// <summary>
-	/// A null _Locimp pointer is skipped; otherwise the reference dropped by gx is passed to
+	/// A null _Locimp pointer is skipped; otherwise the reference dropped by LocimpDecref is passed to
 	/// DebugHeapDelete, which ignores null.
 	/// </summary>
 	public unsafe static void LocaleDestroy(std.locale* self)
 	{
 		if (*(int*)self != 0)
 		{
-			DebugHeapDelete(gx((std.locale._Locimp*)(*(int*)self)));
+			DebugHeapDelete(LocimpDecref((std.locale._Locimp*)(*(int*)self)));
 		}
 	}
 
@@ -714,9 +714,9 @@ internal partial class Module
 	{
 		if (*(int*)self != *(int*)_Right)
 		{
-			DebugHeapDelete(gx((std.locale._Locimp*)(*(int*)self)));
+			DebugHeapDelete(LocimpDecref((std.locale._Locimp*)(*(int*)self)));
 			*(int*)self = *(int*)_Right;
-			gw((std.locale._Locimp*)(*(int*)self));
+			LocimpIncref((std.locale._Locimp*)(*(int*)self));
 		}
 		return self;
 	}
@@ -842,7 +842,7 @@ internal partial class Module
 
 	public unsafe static void SentryDestroy(std.basic_istream.sentry* self)
 	{
-		jt((std.basic_istream._Sentry_base*)self);
+		SentryBaseDestroy((std.basic_istream._Sentry_base*)self);
 	}
 
 	/// <summary>
@@ -943,8 +943,8 @@ internal partial class Module
 	/// </summary>
 	public unsafe static void FileStreamDestroy(std.basic_ifstream* self)
 	{
-		km((std.basic_ifstream*)((nint)self + 104));
-		jo((std.basic_ios*)((nint)self + 104));
+		IfstreamDestroy((std.basic_ifstream*)((nint)self + 104));
+		IosDestroy((std.basic_ios*)((nint)self + 104));
 	}
 
 	public unsafe static void StringDestroy(std.basic_string* self)
@@ -1065,7 +1065,7 @@ internal partial class Module
 
 	public unsafe static void FilebufImbue(std.basic_filebuf* self, std.locale* _Loc)
 	{
-		mz(self, oj(_Loc));
+		FilebufInitCodecvt(self, UseCodecvtFacet(_Loc));
 	}
 
 	public unsafe static std._DebugHeapAllocator* DebugAllocatorConstruct(std._DebugHeapAllocator* self)
@@ -1082,8 +1082,8 @@ internal partial class Module
 
 	public unsafe static void StreamDestroy(std.basic_istream* self)
 	{
-		jr((std.basic_istream*)((nint)self + 8));
-		jo((std.basic_ios*)((nint)self + 8));
+		IstreamDestroy((std.basic_istream*)((nint)self + 8));
+		IosDestroy((std.basic_ios*)((nint)self + 8));
 	}
 
 	/// <summary>
@@ -1092,7 +1092,7 @@ internal partial class Module
 	/// </summary>
 	public unsafe static std.basic_string* StringAppend(std.basic_string* self, uint _Count, sbyte _Ch)
 	{
-		if ((uint)((int)dc - *(int*)((nint)self + 20)) <= _Count)
+		if ((uint)((int)StringNpos - *(int*)((nint)self + 20)) <= _Count)
 		{
 			StringLengthError((std._String_base*)self);
 		}
@@ -1104,7 +1104,7 @@ internal partial class Module
 				// Fills starting at the old end, offset by the current size, after the grow step
 				// has ensured capacity.
 				CharAssign((sbyte*)((nint)StringPtr(self) + *(int*)((nint)self + 20)), _Count, _Ch);
-				nj(self, newSize);
+				StringSetLength(self, newSize);
 			}
 		}
 		return self;
@@ -1130,13 +1130,13 @@ internal partial class Module
 		// the offsets of the head still hold.
 		if (self == _Right)
 		{
-			StringErase(self, _Roff + count, dc);
+			StringErase(self, _Roff + count, StringNpos);
 			StringErase(self, 0u, _Roff);
 		}
 		else if (StringGrow(self, count, true))
 		{
 			CharCopy(StringPtr(self), (sbyte*)((nint)StringConstPtr(_Right) + (int)_Roff), count);
-			nj(self, count);
+			StringSetLength(self, count);
 		}
 		return self;
 	}
@@ -1179,7 +1179,7 @@ internal partial class Module
 			AllocatorDeallocate((std.allocator*)self, StringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
 		}
 		*(int*)((nint)self + 24) = 15;
-		nj(self, 0u);
+		StringSetLength(self, 0u);
 	}
 
 	public unsafe static std._String_val* StringValConstruct(std._String_val* self, std.allocator* _Al)
@@ -1204,11 +1204,11 @@ internal partial class Module
 	}
 
 	/// <summary>
-	/// Debug-heap twin of StringAppend with the same layout and limit logic, using ej as its limit.
+	/// Debug-heap twin of StringAppend with the same layout and limit logic, using DebugStringNpos as its limit.
 	/// </summary>
 	public unsafe static std._DebugHeapBasicString* DebugStringAppend(std._DebugHeapBasicString* self, uint _Count, sbyte _Ch)
 	{
-		if ((uint)((int)ej - *(int*)((nint)self + 20)) <= _Count)
+		if ((uint)((int)DebugStringNpos - *(int*)((nint)self + 20)) <= _Count)
 		{
 			StringLengthError((std._String_base*)self);
 		}
@@ -1218,7 +1218,7 @@ internal partial class Module
 			if (DebugStringGrow(self, newSize, false))
 			{
 				CharAssign((sbyte*)((nint)DebugStringPtr(self) + *(int*)((nint)self + 20)), _Count, _Ch);
-				nn(self, newSize);
+				DebugStringSetLength(self, newSize);
 			}
 		}
 		return self;
@@ -1240,20 +1240,20 @@ internal partial class Module
 		}
 		if (self == _Right)
 		{
-			DebugStringErase(self, _Roff + count, ej);
+			DebugStringErase(self, _Roff + count, DebugStringNpos);
 			DebugStringErase(self, 0u, _Roff);
 		}
 		else if (DebugStringGrow(self, count, true))
 		{
 			CharCopy(DebugStringPtr(self), (sbyte*)((nint)DebugStringConstPtr(_Right) + (int)_Roff), count);
-			nn(self, count);
+			DebugStringSetLength(self, count);
 		}
 		return self;
 	}
 
 	public unsafe static std._DebugHeapBasicString* DebugStringAssign(std._DebugHeapBasicString* self, sbyte* _Ptr)
 	{
-		return lp(self, _Ptr, CharLength(_Ptr));
+		return DebugStringAssign(self, _Ptr, CharLength(_Ptr));
 	}
 
 	/// <summary>
@@ -1275,7 +1275,7 @@ internal partial class Module
 			uint newSize = (uint)(*(int*)((nint)self + 20)) - _Count;
 			if (DebugStringGrow(self, newSize, false))
 			{
-				nn(self, newSize);
+				DebugStringSetLength(self, newSize);
 			}
 		}
 		return self;
@@ -1314,7 +1314,7 @@ internal partial class Module
 			DebugAllocatorDeallocate((std._DebugHeapAllocator*)self, DebugStringPtr(self), (uint)(*(int*)((nint)self + 24) + 1));
 		}
 		*(int*)((nint)self + 24) = 15;
-		nn(self, 0u);
+		DebugStringSetLength(self, 0u);
 	}
 
 	public unsafe static std._DebugHeapString_val* DebugStringValConstruct(std._DebugHeapString_val* self, std._DebugHeapAllocator* _Al)
@@ -1335,13 +1335,13 @@ internal partial class Module
 
 	/// <summary>
 	/// Builds a position from an offset only, with the file position set to _Fpz and the state set
-	/// to ed.
+	/// to FposInitialState.
 	/// </summary>
 	public unsafe static std.fpos* FposConstruct(std.fpos* self, int _Off)
 	{
 		*(int*)self = _Off;
 		*(long*)((nint)self + 8) = _Fpz;
-		*(int*)((nint)self + 16) = ed;
+		*(int*)((nint)self + 16) = FposInitialState;
 		return self;
 	}
 
@@ -1415,18 +1415,18 @@ internal partial class Module
 	}
 
 	/// <summary>
-	/// A _Count equal to dc raises a length error before any growth.
+	/// A _Count equal to StringNpos raises a length error before any growth.
 	/// </summary>
 	public unsafe static std.basic_string* StringAssign(std.basic_string* self, uint _Count, sbyte _Ch)
 	{
-		if (_Count == dc)
+		if (_Count == StringNpos)
 		{
 			StringLengthError((std._String_base*)self);
 		}
 		if (StringGrow(self, _Count, true))
 		{
 			CharAssign(StringPtr(self), _Count, _Ch);
-			nj(self, _Count);
+			StringSetLength(self, _Count);
 		}
 		return self;
 	}
@@ -1454,7 +1454,7 @@ internal partial class Module
 			uint newSize = (uint)(*(int*)((nint)self + 20)) - _Count;
 			if (StringGrow(self, newSize, false))
 			{
-				nj(self, newSize);
+				StringSetLength(self, newSize);
 			}
 		}
 		return self;
@@ -1477,7 +1477,7 @@ internal partial class Module
 		{
 			// With _Trim, no old characters are kept (0); otherwise the current length is
 			// preserved across reallocation.
-			nz(self, _Newsize, _Trim ? 0u : (uint)(*(int*)((nint)self + 20)));
+			StringReallocate(self, _Newsize, _Trim ? 0u : (uint)(*(int*)((nint)self + 20)));
 		}
 		else if (_Trim && _Newsize < 16u)
 		{
@@ -1486,7 +1486,7 @@ internal partial class Module
 		else if (_Newsize == 0u)
 		{
 			// Empty result with enough capacity: only the length is reset, and storage is kept.
-			nj(self, 0u);
+			StringSetLength(self, 0u);
 		}
 		return 0u < _Newsize;
 	}
@@ -1523,7 +1523,7 @@ internal partial class Module
 		}
 		if ((uint)(*(int*)((nint)self + 24)) < _Newsize)
 		{
-			ob(self, _Newsize, _Trim ? 0u : (uint)(*(int*)((nint)self + 20)));
+			DebugStringReallocate(self, _Newsize, _Trim ? 0u : (uint)(*(int*)((nint)self + 20)));
 		}
 		else if (_Trim && _Newsize < 16u)
 		{
@@ -1531,7 +1531,7 @@ internal partial class Module
 		}
 		else if (_Newsize == 0u)
 		{
-			nn(self, 0u);
+			DebugStringSetLength(self, 0u);
 		}
 		return 0u < _Newsize;
 	}
@@ -1588,7 +1588,7 @@ internal partial class Module
 
 	/// <summary>
 	/// Points all six get/put pointer slots at the object's own inner fields, then clears them
-	/// through od and mp, so the slots are never left dangling before a FILE is attached.
+	/// through StreambufSetPutArea and StreambufSetGetArea, so the slots are never left dangling before a FILE is attached.
 	/// </summary>
 	public unsafe static void StreambufInit(std.basic_streambuf* self)
 	{
@@ -1598,8 +1598,8 @@ internal partial class Module
 		*(int*)((nint)self + 36) = (int)((nint)self + 28);
 		*(int*)((nint)self + 48) = (int)((nint)self + 40);
 		*(int*)((nint)self + 52) = (int)((nint)self + 44);
-		od(self, null, null);
-		mp(self, null, null, null);
+		StreambufSetPutArea(self, null, null);
+		StreambufSetGetArea(self, null, null, null);
 	}
 
 	/// <summary>
@@ -1620,8 +1620,8 @@ internal partial class Module
 			StreambufInit((std.basic_streambuf*)self, bufferBase, bufferNext, bufferCount, bufferBase, bufferNext, bufferCount);
 		}
 		*(int*)((nint)self + 92) = (int)_File;
-		*(int*)((nint)self + 80) = cb;
-		*(int*)((nint)self + 64) = cb;
+		*(int*)((nint)self + 80) = FilebufInitialState;
+		*(int*)((nint)self + 64) = FilebufInitialState;
 		*(int*)((nint)self + 60) = 0;
 	}
 

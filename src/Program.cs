@@ -308,7 +308,7 @@ internal partial class Module
 	public unsafe static bool ReadWord(_iobuf* file, std.basic_string* word)
 	{
 		sbyte ch;
-		StringErase(word, 0u, dc);
+		StringErase(word, 0u, StringNpos);
 		while (FileGetChar(&ch, file))
 		{
 			if (ch == '\n')

@@ -63,21 +63,21 @@ public unsafe class StdTests
 		Module.StringAssign(s, s, 2u, 5u);
 		Assert.Equal("cdefg", Read(s));
 		std.basic_string* t = String("xyz");
-		Module.StringAssign(t, s, 1u, Module.dc);
+		Module.StringAssign(t, s, 1u, Module.StringNpos);
 		Assert.Equal("defg", Read(t));
 	}
 
 	[Fact]
 	public void DebugStringConstructorsAndAssignFromInside()
 	{
-		std._DebugHeapBasicString* empty = Module.jl(New<std._DebugHeapBasicString>());
-		std._DebugHeapBasicString* text = Module.jl(New<std._DebugHeapBasicString>(), Text("a debug-heap string"));
-		std._DebugHeapBasicString* copy = Module.jl(New<std._DebugHeapBasicString>(), text);
+		std._DebugHeapBasicString* empty = Module.DebugStringConstruct(New<std._DebugHeapBasicString>());
+		std._DebugHeapBasicString* text = Module.DebugStringConstruct(New<std._DebugHeapBasicString>(), Text("a debug-heap string"));
+		std._DebugHeapBasicString* copy = Module.DebugStringConstruct(New<std._DebugHeapBasicString>(), text);
 		Assert.Equal("", Read(empty));
 		Assert.Equal("a debug-heap string", Read(text));
 		Assert.Equal("a debug-heap string", Read(copy));
 		Assert.NotEqual((nint)Module.DebugStringPtr(text), (nint)Module.DebugStringPtr(copy));
-		Module.lp(copy, Module.DebugStringPtr(copy) + 2, 5u);
+		Module.DebugStringAssign(copy, Module.DebugStringPtr(copy) + 2, 5u);
 		Assert.Equal("debug", Read(copy));
 		Module.DebugStringErase(copy, 1u, 9u);
 		Assert.Equal("d", Read(copy));
@@ -161,7 +161,7 @@ public unsafe class StdTests
 		*(int*)((nint)buffer + 60) = 1;
 		Module.FilebufImbue(buffer, locale);
 		Assert.Equal(0, *(int*)((nint)buffer + 60));
-		Assert.True(Module.oj(locale) != null);
+		Assert.True(Module.UseCodecvtFacet(locale) != null);
 	}
 
 	static int References(std.locale* locale) => *(int*)(*(int*)locale + 4);
