@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The program's jobs on the X display that the test run provides: the GL ones on this thread
+/// What the program does on the X display that the test run provides: the GL ones on this thread
 /// through the program's own window set-up, start and errors as the program itself.
 /// </summary>
 public unsafe class ProgramTests
