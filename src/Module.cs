@@ -1547,7 +1547,7 @@ internal partial class Module
 
 	public unsafe static void DebugAllocatorDeallocate(std._DebugHeapAllocator* self, sbyte* _Ptr, uint _Count)
 	{
-		DebugHeapDelete((void*)_Ptr);
+		DebugHeapDelete(_Ptr);
 	}
 
 	public unsafe static std.basic_ostream* IosTie(std.basic_ios* self)
