@@ -26,10 +26,25 @@ int fseek(void *file, long offset, int origin);
 
 static char *low, *next;
 
-/* libc's function of that name, which this library's own one hands on to. */
-static void *libc(const char *name)
+/* libc's functions of the names this library defines, which its own ones hand on to; looked up
+   once, when the library is loaded. */
+static struct {
+	void (*free)(void *);
+	int (*fgetc)(void *);
+	int (*fputc)(int, void *);
+	int (*ungetc)(int, void *);
+	int (*fclose)(void *);
+	int (*setvbuf)(void *, char *, int, size_t);
+} libc;
+
+__attribute__((constructor)) static void find_libc(void)
 {
-	return dlsym(RTLD_NEXT, name);
+	libc.free = dlsym(RTLD_NEXT, "free");
+	libc.fgetc = dlsym(RTLD_NEXT, "fgetc");
+	libc.fputc = dlsym(RTLD_NEXT, "fputc");
+	libc.ungetc = dlsym(RTLD_NEXT, "ungetc");
+	libc.fclose = dlsym(RTLD_NEXT, "fclose");
+	libc.setvbuf = dlsym(RTLD_NEXT, "setvbuf");
 }
 
 static void fail(const char *what, const char *detail)
@@ -70,7 +85,7 @@ void *NewArray(unsigned size)
 static void release(void *pointer)
 {
 	if (pointer && !((char *)pointer >= low && (char *)pointer < low + LOW_SIZE))
-		((void (*)(void *))libc("free"))(pointer);
+		libc.free(pointer);
 }
 
 void free(void *pointer)
@@ -102,7 +117,7 @@ iobuf *OpenFile(const char *name, int mode)
 		if (!file)
 			return NULL;
 		if ((mode & 4) && fseek(file, 0, SEEK_END) != 0) {
-			((int (*)(void *))libc("fclose"))(file);
+			libc.fclose(file);
 			return NULL;
 		}
 		iobuf *handle = allocate(sizeof *handle);
@@ -114,22 +129,22 @@ iobuf *OpenFile(const char *name, int mode)
 
 int fgetc(iobuf *handle)
 {
-	return ((int (*)(void *))libc("fgetc"))(handle->file);
+	return libc.fgetc(handle->file);
 }
 
 int fputc(int ch, iobuf *handle)
 {
-	return ((int (*)(int, void *))libc("fputc"))(ch, handle->file);
+	return libc.fputc(ch, handle->file);
 }
 
 int ungetc(int ch, iobuf *handle)
 {
-	return ((int (*)(int, void *))libc("ungetc"))(ch, handle->file);
+	return libc.ungetc(ch, handle->file);
 }
 
 int fclose(iobuf *handle)
 {
-	return ((int (*)(void *))libc("fclose"))(handle->file);
+	return libc.fclose(handle->file);
 }
 
 /* Windows' modes: full buffering 0, line 64, none 4. */
@@ -138,7 +153,7 @@ int setvbuf(iobuf *handle, char *buffer, int mode, unsigned size)
 	int libc_mode = mode == 0 ? 0 : mode == 64 ? 1 : mode == 4 ? 2 : -1;
 	if (libc_mode < 0)
 		return -1;
-	return ((int (*)(void *, char *, int, size_t))libc("setvbuf"))(handle->file, buffer, libc_mode, size);
+	return libc.setvbuf(handle->file, buffer, libc_mode, size);
 }
 
 int _Tolower(int ch, const void *ctype)
